@@ -48,7 +48,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		internal bool awoken, startCalled;
-		public Transform transform => gameObject.transform;
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public Component GetComponent(string type) => gameObject.components.FirstOrDefault(c => c.GetType().Name == type);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
