@@ -52,6 +52,7 @@ public class LevelTests
 		Assert.True(end.completed);
 		Assert.Equal("162", end.scoreInfo.text);
 		Assert.True(end.NewBest.activeSelf);
+		Assert.Equal("162", end.highscoreInfo.text);
 		Assert.Equal(162, PlayerPrefs.GetInt("Highscore", 0));
 		Assert.False(end.control.enabled);
 		Assert.False(end.GetComponent<PointsViewer>().pointsPanel.activeSelf);

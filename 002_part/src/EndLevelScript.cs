@@ -60,6 +60,7 @@ public class EndLevelScript : MonoBehaviour
 		NewBest.SetActive(true);
 		
 		playerData.SetHighscore(TouchControls.points);
+		highscoreInfo.text = TouchControls.points.ToString();
 		// Without SaveData the new best is held only in memory.
 		playerData.SaveData();
 	}
