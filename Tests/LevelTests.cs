@@ -174,9 +174,15 @@ public class LevelTests
 		Assert.Same(clip, source.clip);
 		Assert.Equal(1.5f, source.pitch);
 		Assert.Equal(0.8f, source.volume);
-		RunTo(0.45f);
+		RunTo(0.3f);
 		Assert.NotNull(GameObject.Find("Fast Audio 2D"));
-		RunTo(0.55f);
+		RunTo(0.36f);
+		Assert.Null(GameObject.Find("Fast Audio 2D"));
+
+		HelpClass.PlayAudioClip2D(clip, 0.5f, 1f);
+		RunTo(1.3f);
+		Assert.NotNull(GameObject.Find("Fast Audio 2D"));
+		RunTo(1.42f);
 		Assert.Null(GameObject.Find("Fast Audio 2D"));
 	}
 

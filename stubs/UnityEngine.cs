@@ -119,6 +119,11 @@ namespace UnityEngine
 		public float startLifetime;
 	}
 
+	public static class Mathf
+	{
+		public static float Abs(float f) => Math.Abs(f);
+	}
+
 	public class GUIText : Behaviour
 	{
 		public string text;

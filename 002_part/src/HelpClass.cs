@@ -53,8 +53,8 @@ public class HelpClass : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Creates a throwaway object that destroys itself once the clip has finished; clip must be
-	/// non-null.
+	/// Creates a throwaway object that destroys itself once the clip has finished playing at the given
+	/// pitch; clip must be non-null.
 	/// </summary>
 	public static AudioSource PlayAudioClip2D(AudioClip clip, float pitch, float volume) {
         GameObject go = new GameObject("Fast Audio 2D");
@@ -63,7 +63,7 @@ public class HelpClass : MonoBehaviour {
         asource.clip = clip;
         asource.volume = volume; 
         asource.Play();
-        Destroy(go, clip.length);
+        Destroy(go, clip.length / Mathf.Abs(pitch));
         return asource;
     }
 }
