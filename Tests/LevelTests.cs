@@ -187,16 +187,19 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void OneShotParticlesGoAfterTheirLifetime()
+	public void OneShotParticlesGoOnceTheyAreDone()
 	{
 		foreach (bool loop in new[] { false, true })
 		{
 			var system = (ParticleSystem)new GameObject("Particles " + loop).AddComponent(typeof(ParticleSystem));
 			system.loop = loop;
+			system.duration = 2f;
 			system.startLifetime = 1f;
 			system.gameObject.AddComponent(typeof(particlesDestroy));
 		}
-		RunTo(1.1f);
+		RunTo(2.9f);
+		Assert.NotNull(GameObject.Find("Particles False"));
+		RunTo(3.1f);
 		Assert.Null(GameObject.Find("Particles False"));
 		Assert.NotNull(GameObject.Find("Particles True"));
 	}

@@ -116,7 +116,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool loop;
-		public float startLifetime;
+		public float duration, startLifetime;
 	}
 
 	public static class Mathf

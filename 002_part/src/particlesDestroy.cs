@@ -12,6 +12,6 @@ public class particlesDestroy : MonoBehaviour
 
       // Looping systems never finish on their own, so only one-shot systems are removed.
       if(!thisParticleSystem.loop)
-          Destroy(gameObject,thisParticleSystem.startLifetime);
+          Destroy(gameObject,thisParticleSystem.duration + thisParticleSystem.startLifetime);
  }
 }
