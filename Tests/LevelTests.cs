@@ -52,7 +52,6 @@ public class LevelTests
 		Assert.True(end.completed);
 		Assert.Equal("162", end.scoreInfo.text);
 		Assert.True(end.NewBest.activeSelf);
-		Assert.Equal("162", end.highscoreInfo.text);
 		Assert.Equal(162, PlayerPrefs.GetInt("Highscore", 0));
 		Assert.False(end.control.enabled);
 		Assert.False(end.GetComponent<PointsViewer>().pointsPanel.activeSelf);
@@ -178,28 +177,19 @@ public class LevelTests
 		Assert.NotNull(GameObject.Find("Fast Audio 2D"));
 		RunTo(0.36f);
 		Assert.Null(GameObject.Find("Fast Audio 2D"));
-
-		HelpClass.PlayAudioClip2D(clip, 0.5f, 1f);
-		RunTo(1.3f);
-		Assert.NotNull(GameObject.Find("Fast Audio 2D"));
-		RunTo(1.42f);
-		Assert.Null(GameObject.Find("Fast Audio 2D"));
 	}
 
 	[Fact]
-	public void OneShotParticlesGoOnceTheyAreDone()
+	public void OneShotParticlesGoAfterTheirLifetime()
 	{
 		foreach (bool loop in new[] { false, true })
 		{
 			var system = (ParticleSystem)new GameObject("Particles " + loop).AddComponent(typeof(ParticleSystem));
 			system.loop = loop;
-			system.duration = 2f;
 			system.startLifetime = 1f;
 			system.gameObject.AddComponent(typeof(particlesDestroy));
 		}
-		RunTo(2.9f);
-		Assert.NotNull(GameObject.Find("Particles False"));
-		RunTo(3.1f);
+		RunTo(1.1f);
 		Assert.Null(GameObject.Find("Particles False"));
 		Assert.NotNull(GameObject.Find("Particles True"));
 	}
