@@ -45,8 +45,8 @@ public class Timer : MonoBehaviour {
 	if(!LanguageDataConnector.timerOn)		guiTimer.text = string.Empty;
  }
 
- public void PauseTimer(bool @bool) {
-	this.pause = @bool;
+ public void PauseTimer(bool paused) {
+	this.pause = paused;
  }
  
  public void EndTimer() {
