@@ -69,7 +69,6 @@ public class Timer : MonoBehaviour {
 		 // For example 125.4 seconds gives 02:05.
 		 int min = (int)(curTime / 60); 
 		 int sec = (int)(curTime % 60);
-		 int ms = (int)((curTime*100) % 100);
 		 curStrTime = string.Format("{0:00}:{1:00}", min, sec);
 		} 
  }
@@ -111,7 +110,6 @@ public class Timer : MonoBehaviour {
  public void ShowTimeLabel() {
 	 int min = (int)(showTime / 60); 
 	 int sec = (int)(showTime % 60);
-	 int ms = (int)((showTime*100) % 100);
 	 curStrTime = string.Format("{0:00}:{1:00}", min, sec);
 
 	guiTimer.text = "Time : " + curStrTime;
