@@ -17,7 +17,7 @@ public class StarsProgresBar : MonoBehaviour {
 		// Avoids dividing by zero; until maxScore is positive, the bar and stars keep their
 		// previous state.
 		if (LanguageDataConnector.maxScore > 0) {
-			float fill = (float)LanguageDataConnector.acctualScore / (float)LanguageDataConnector.maxScore;
+			float fill = (float)LanguageDataConnector.acctualScore / LanguageDataConnector.maxScore;
 			gameObject.GetComponent<UISlider>().value =fill;
 			if(fill>=LanguageDataConnector.oneStar){
 				starOne.SetActive(true);
